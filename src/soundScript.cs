@@ -38,6 +38,8 @@ public class soundScript : MonoBehaviour {
 	private void Awake () {
 		myself = this;
 		soundButtonImage = GameObject.FindGameObjectWithTag("soundButtonImage").GetComponent<Image>();
+		sounds = GameObject.FindGameObjectWithTag("sound").GetComponentsInChildren<AudioSource>();
+		musics = GameObject.FindGameObjectWithTag("sound2").GetComponentsInChildren<AudioSource>();
 	}
 
 	public void changeSoundButtonClick(){
