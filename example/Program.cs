@@ -107,7 +107,7 @@ public static class Program
 		return ball.gameObject;
 	}
 
-	/// <summary>The active panels, texts and pictures, the teams worn, and the ball while it flies.</summary>
+	/// <summary>The active panels, texts and pictures, the teams worn, the enemies on the field, the gate, and the ball while it flies.</summary>
 	static void PrintScreen()
 	{
 		Console.WriteLine("[" + string.Join(", ", Object.FindObjectsOfType(typeof(Transform)).Select(t => ((Transform)t).gameObject.name).Where(n => n.EndsWith("Panel") && n != "Panel")) + "]");
@@ -118,6 +118,9 @@ public static class Program
 				Console.WriteLine("  " + i.gameObject.name + ": " + i.sprite.name + (i.fillAmount < 1f ? " " + (int)(i.fillAmount * 100) + "%" : ""));
 		Console.WriteLine("  player wears " + GameObject.Find("playerBody").GetComponent<Renderer>().materials[0].mainTexture.name
 			+ ", enemies wear " + GameObject.Find("enemy1").GetComponent<Renderer>().materials[0].mainTexture.name);
+		foreach (GameObject g in Object.FindObjectsOfType(typeof(Transform)).Select(t => ((Transform)t).gameObject))
+			if ((g.name.StartsWith("enemy") && g.transform.position.x < 500f) || g.name == "kapu")
+				Console.WriteLine("  " + g.name + " at " + g.transform.position);
 		ballScript ball = Object.FindObjectOfType(typeof(ballScript)) as ballScript;
 		if (ball != null && !ball.GetComponent<Rigidbody>().isKinematic)
 			Console.WriteLine("  ball at " + ball.transform.position);

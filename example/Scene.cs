@@ -90,7 +90,7 @@ public static class Scene
 		{
 			gs.enemyGOArr[i] = Make("enemy" + (i + 1), null);
 			Dress(gs.enemyGOArr[i]);
-			Add<Animation>("enemy" + (i + 1) + "Jump", gs.enemyGOArr[i]);
+			Add<Animation>("jumpOfEnemy" + (i + 1), gs.enemyGOArr[i]);
 		}
 		gs.moveEnemyGOArr = new GameObject[3];
 		for (int i = 0; i < 3; i++)
