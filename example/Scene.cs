@@ -77,7 +77,7 @@ public static class Scene
 		pitch.size = new Vector3(60f, 1f, 60f);
 		gs.playerBasePosGO = Make("playerBasePos", null);
 		gs.playerBasePosGO.transform.position = new Vector3(-30.7f, -0.42f, -4.5f);
-		gs.enemyBasePosGO = Make("enemyBasePos", null);
+		gs.enemyBasePosGO = Make("enemiesBasePos", null);
 		gs.enemyBasePosGO.transform.position = new Vector3(-36f, -0.42f, -3f);
 		gs.coinBasePosGO = Make("coinBasePos", null);
 		gs.coinBasePosGO.transform.position = new Vector3(-38f, 0.3f, -2f);

@@ -676,15 +676,12 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
 		public void Play()
 		{
-			isPlaying = true;
 			Console.WriteLine("particles: " + gameObject.name);
 		}
 		public void Stop()
 		{
-			isPlaying = false;
 		}
 		public void Clear()
 		{
