@@ -110,7 +110,8 @@ public static class Program
 	/// <summary>The active panels, texts and pictures, the teams worn, the enemies on the field, the gate, and the ball while it flies.</summary>
 	static void PrintScreen()
 	{
-		Console.WriteLine("[" + string.Join(", ", Object.FindObjectsOfType(typeof(Transform)).Select(t => ((Transform)t).gameObject.name).Where(n => n.EndsWith("Panel") && n != "Panel")) + "]");
+		GameObject[] shown = Object.FindObjectsOfType(typeof(Transform)).Select(t => ((Transform)t).gameObject).ToArray();
+		Console.WriteLine("[" + string.Join(", ", shown.Select(g => g.name).Where(n => n.EndsWith("Panel") && n != "Panel")) + "]");
 		foreach (Text t in Object.FindObjectsOfType(typeof(Text)))
 			Console.WriteLine("  " + t.gameObject.name + ": " + t.text);
 		foreach (Image i in Object.FindObjectsOfType(typeof(Image)))
@@ -118,7 +119,7 @@ public static class Program
 				Console.WriteLine("  " + i.gameObject.name + ": " + i.sprite.name + (i.fillAmount < 1f ? " " + (int)(i.fillAmount * 100) + "%" : ""));
 		Console.WriteLine("  player wears " + GameObject.Find("playerBody").GetComponent<Renderer>().materials[0].mainTexture.name
 			+ ", enemies wear " + GameObject.Find("enemy1").GetComponent<Renderer>().materials[0].mainTexture.name);
-		foreach (GameObject g in Object.FindObjectsOfType(typeof(Transform)).Select(t => ((Transform)t).gameObject))
+		foreach (GameObject g in shown)
 			if ((g.name.StartsWith("enemy") && g.transform.position.x < 500f) || g.name == "kapu")
 				Console.WriteLine("  " + g.name + " at " + g.transform.position);
 		ballScript ball = Object.FindObjectOfType(typeof(ballScript)) as ballScript;
