@@ -9,6 +9,7 @@ using UnityEngine;
 using Soomla.Store;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 
 public class dataScript : MonoBehaviour {
 
@@ -112,8 +113,8 @@ public class dataScript : MonoBehaviour {
 		coinText = GameObject.FindGameObjectWithTag("coinText").GetComponent<Text>();
 
 		// When no time has been saved, a fixed past date is parsed instead.
-		lastAdDateTime = DateTime.Parse(PlayerPrefs.GetString("lastAdTime","2015-01-01"));
-		lastFreeGiftDateTime = DateTime.Parse(PlayerPrefs.GetString("lastFreeGiftTime","2015-01-01"));
+		lastAdDateTime = DateTime.Parse(PlayerPrefs.GetString("lastAdTime","2015-01-01"), CultureInfo.InvariantCulture);
+		lastFreeGiftDateTime = DateTime.Parse(PlayerPrefs.GetString("lastFreeGiftTime","2015-01-01"), CultureInfo.InvariantCulture);
 		coinTextRefresh();
 	}
 
@@ -133,14 +134,14 @@ public class dataScript : MonoBehaviour {
 	public static void startShowAd() 
 	{
 		lastAdDateTime = DateTime.Now;
-		PlayerPrefs.SetString("lastAdTime",lastAdDateTime.ToString());
+		PlayerPrefs.SetString("lastAdTime",lastAdDateTime.ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.Save();
 	}
 	
 	public static void startShowFreeGift()
 	{
 		lastFreeGiftDateTime = DateTime.Now;
-		PlayerPrefs.SetString("lastFreeGiftTime",lastFreeGiftDateTime.ToString());
+		PlayerPrefs.SetString("lastFreeGiftTime",lastFreeGiftDateTime.ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.Save();
 	}
 	

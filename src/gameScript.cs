@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class gameScript : MonoBehaviour {
 
@@ -243,11 +244,11 @@ public class gameScript : MonoBehaviour {
 		if (dailyBonusPanelGO.activeSelf) {
 			return;
 		}
-		DateTime lastbonus = DateTime.Parse(PlayerPrefs.GetString ("lastBonus","2015-01-01"));
+		DateTime lastbonus = DateTime.Parse(PlayerPrefs.GetString ("lastBonus","2015-01-01"), CultureInfo.InvariantCulture);
 		DateTime now = System.DateTime.Now;
 		if (lastbonus.Day != now.Day || lastbonus.AddHours (24) < now) {
 			dailyBonusPanelGO.SetActive (true);
-			PlayerPrefs.SetString ("lastBonus", now.ToString ());
+			PlayerPrefs.SetString ("lastBonus", now.ToString (CultureInfo.InvariantCulture));
 			int numofbonus = PlayerPrefs.GetInt ("numberOfBonuses", 1);
 			newBonusPanelGO [0].SetActive (false);
 			newBonusPanelGO [1].SetActive (false);
@@ -384,7 +385,7 @@ public class gameScript : MonoBehaviour {
 		newGoalKick ();
 		isPlaying = true;
 		Debug.Log ("newGame");
-		setSelectedSoccerJersey (1,false);
+		setEnemyRandomSoccerJersey ();
 		soundScript.playSound (soundScript.soundTypes.whistle_2short);
 	}
 
@@ -507,6 +508,7 @@ public class gameScript : MonoBehaviour {
 					if (i < rndEnemyOccupation) {
 						bool isGood = true;
 						do {
+							isGood = true;
 							moveEnemyGOArr [i].transform.position = enemyBasePosGO.transform.position + new Vector3 (UnityEngine.Random.Range (-5f, 3.5f), 0f, UnityEngine.Random.Range (0f, 5f));
 							counter++;
 							for(int c = 0;isGood&&c<i;c++){
@@ -525,6 +527,7 @@ public class gameScript : MonoBehaviour {
 					if (i < rndEnemyOccupation) {
 						bool isGood = true;
 						do {
+							isGood = true;
 							enemyGOArr [i].transform.position = enemyBasePosGO.transform.position + new Vector3 (UnityEngine.Random.Range (-5f, 3.5f), 0f, UnityEngine.Random.Range (-5f, 5f));
 							float angleforenemy = Mathf.Atan2( enemyGOArr [i].transform.position.x-playerGO.transform.position.x,enemyGOArr [i].transform.position.z-playerGO.transform.position.z );
 							enemyGOArr [i].transform.rotation = Quaternion.Euler (new Vector3 (0, 180f + 57.29578f * angleforenemy, 0));
@@ -577,6 +580,7 @@ public class gameScript : MonoBehaviour {
 		soundScript.playSound (soundScript.soundTypes.whistle_long);
 		Everyplay.StopRecording ();
 		lastScore = goals;
+		bool newBest = lastScore > bestScore;
 		if (lastScore > bestScore) {
 			endGamePanelGO.GetComponentInChildren<ParticleSystem> ().Play ();
 			bestScore = lastScore;
@@ -600,7 +604,7 @@ public class gameScript : MonoBehaviour {
 		PlayerPrefs.SetInt ("lastScore", lastScore);
 		PlayerPrefs.SetInt ("bestScore", bestScore);
 		scoreTextRefresh ();
-		dataScript.sendDataToGameCenter (lastScore>bestScore);
+		dataScript.sendDataToGameCenter (newBest);
 	}
 	public void getCoin(){
 		coinGO.SetActive (false);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
 
 /**
  * Soundler icin yardimci script.
@@ -85,7 +86,7 @@ public class soundScript : MonoBehaviour {
 	}
 
 	public static void playSound (soundTypes i) {
-		playS = (int)i;
+		playS.Add ((int)i);
 	}
 	public static void playSound2 (soundTypes i) {
 		if (dataScript.soundOnBool) {
@@ -127,7 +128,7 @@ public class soundScript : MonoBehaviour {
 
 	private static int stopS = -1;
 	private static int stopM = -1;
-	private static int playS = -1;
+	private static List<int> playS = new List<int> ();
 	private static int playM = -1;
 	private void Update(){
 		if (stopS > -1) {
@@ -140,10 +141,10 @@ public class soundScript : MonoBehaviour {
 		}
 		stopM = -1; 
 		
-		if (playS > -1) {
-			playSound2 ((soundTypes)playS);
+		foreach (int s in playS) {
+			playSound2 ((soundTypes)s);
 		}
-		playS = -1; 
+		playS.Clear (); 
 		
 		if (playM > -1) {
 			playMusic2 ((musicTypes)playM);
@@ -156,7 +157,6 @@ public class soundScript : MonoBehaviour {
 	}
 
 	public static void stopSound2(soundTypes i){
-		if (dataScript.soundOnBool) {
 			switch (i) {
 				case soundTypes.click:
 					myself.sounds[click].Stop ();
@@ -189,6 +189,5 @@ public class soundScript : MonoBehaviour {
 					myself.sounds[crowd_excited].Stop ();
 					break;
 			}
-		}
 	}
 }

@@ -4,6 +4,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Soomla.Store;
 using UnityEngine;
@@ -117,7 +118,7 @@ public class GameTests : IDisposable
 		for (int day = 2; day <= 5; day++)
 		{
 			Program.Run("click gameScript.goToMainMenu");
-			PlayerPrefs.SetString("lastBonus", DateTime.Now.AddDays(-1).ToString());
+			PlayerPrefs.SetString("lastBonus", DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture));
 			Program.Run("resume");
 			Assert.True(Shown("bonusOk" + day));
 			if (day <= 3)
@@ -225,6 +226,28 @@ public class GameTests : IDisposable
 		Assert.Equal(1000f, gs.enemyGOArr[1].transform.position.x);
 		Assert.Equal(1000f, gs.moveEnemyGOArr[0].transform.position.x);
 		Assert.Equal(1, PlayerPrefs.GetInt("newGame"));
+		// Where there is room, each moving enemy stands over a unit left of those before it, and each
+		// standing one over a unit left of the moving ones and two units from the others.
+		float room = gs.enemyBasePosGO.transform.position.x - 3f;
+		for (int kick = 0; kick < 60; kick++)
+		{
+			Program.Run("enter goal");
+			Program.Run("wait 31");
+			float left = 1000f;
+			foreach (GameObject m in gs.moveEnemyGOArr)
+			{
+				if (left > room && m.transform.position.x < 999f)
+					Assert.True(m.transform.position.x < left - 1f);
+				left = Math.Min(left, m.transform.position.x);
+			}
+			for (int i = 0; left > room && i < gs.enemyGOArr.Length && gs.enemyGOArr[i].transform.position.x < 999f; i++)
+			{
+				Vector3 p = gs.enemyGOArr[i].transform.position;
+				Assert.True(p.x < left - 1f);
+				for (int c = 0; c < i; c++)
+					Assert.True((gs.enemyGOArr[c].transform.position - p).sqrMagnitude > 4f);
+			}
+		}
 	}
 
 	[Fact]
@@ -448,6 +471,12 @@ public class GameTests : IDisposable
 		Program.Run("click soundScript.changeSoundButtonClick");
 		Assert.Equal("sound on", soundScript.soundButtonImage.sprite.name);
 		Assert.Contains("menu music", Heard());
+		soundScript.playSound(soundScript.soundTypes.goal);
+		soundScript.playSound(soundScript.soundTypes.crowd_excited);
+		Engine.Step();
+		string heard = Heard();
+		Assert.Contains("goal sound", heard);
+		Assert.Contains("crowd_excited sound", heard);
 	}
 
 	[Fact]
@@ -557,10 +586,17 @@ public class GameTests : IDisposable
 		Assert.True(dataScript.canBuyThis(10));
 		Assert.False(dataScript.canBuyThis(11));
 		dataScript.soundOnBool = false;
+		// The times and the bonus day are read back after the device's language changes.
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		dataScript.startShowAd();
 		dataScript.startShowFreeGift();
+		Engine.Step();
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
 		Restart();
-		Assert.Equal("10", Text("coinText"));
+		Engine.Step();
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Assert.False(Shown("dailyBonusPanel"));
+		Assert.Equal("35", Text("coinText"));
 		Assert.True(DateTime.Now - dataScript.lastAdDateTime < TimeSpan.FromMinutes(1));
 		Assert.True(DateTime.Now - dataScript.lastFreeGiftDateTime < TimeSpan.FromMinutes(1));
 		Assert.False(dataScript.soundOnBool);
