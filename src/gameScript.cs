@@ -581,7 +581,7 @@ public class gameScript : MonoBehaviour {
 		Everyplay.StopRecording ();
 		lastScore = goals;
 		bool newBest = lastScore > bestScore;
-		if (lastScore > bestScore) {
+		if (newBest) {
 			endGamePanelGO.GetComponentInChildren<ParticleSystem> ().Play ();
 			bestScore = lastScore;
 
