@@ -494,10 +494,8 @@ public class gameScript : MonoBehaviour {
 				tutorialLineRenderer.SetColors (Color.yellow, Color.red);
 				tutorialLineRenderer.SetWidth (0.5f, 0.5f);
 				tutorialLineRenderer.SetVertexCount (points.Length);
-				int index = 0;
 				for (int i = 0; i < points.Length; i++) {
-					tutorialLineRenderer.SetPosition (index, points [i]);
-					index++;
+					tutorialLineRenderer.SetPosition (i, points [i]);
 				}
 
 			} else {
@@ -656,7 +654,7 @@ public class gameScript : MonoBehaviour {
 				}
 			}else{
 				countdownText.text = (countDown / 50 + 1) + "";
-				countdownImage.fillAmount = (float)countDown /(float) counterStartValue;
+				countdownImage.fillAmount = (float)countDown / counterStartValue;
 				if (countDown < 0) {
 					endGame ();
 				}
@@ -702,12 +700,12 @@ public class gameScript : MonoBehaviour {
 					for (int i = 0; i < netArr.Length; i++) {
 						netArr[i].sphereColliders = ballArr;
 					}
-					Vector3 startVector = startPoint - ((Camera)Camera.main).ScreenToWorldPoint (new Vector3 (pressPosList [0].x, pressPosList [0].y, 10));
-					ballPoints [0] = ((Camera)Camera.main).ScreenToWorldPoint (new Vector3 (pressPosList [0].x, pressPosList [0].y, 10)) + startVector;
-					ballPoints [1] = ((Camera)Camera.main).ScreenToWorldPoint (new Vector3 (pressPosList [(int)(pressPosList.Count / 4f)].x, pressPosList [(int)(pressPosList.Count / 4f)].y, 10)) + startVector;
-					ballPoints [2] = ((Camera)Camera.main).ScreenToWorldPoint (new Vector3 (pressPosList [(int)(pressPosList.Count / 2f)].x, pressPosList [(int)(pressPosList.Count / 2f)].y, 10)) + startVector;
-					ballPoints [3] = ((Camera)Camera.main).ScreenToWorldPoint (new Vector3 (pressPosList [(int)(pressPosList.Count / 4f * 3)].x, pressPosList [(int)(pressPosList.Count / 4f * 3)].y, 10)) + startVector;
-					ballPoints [4] = ((Camera)Camera.main).ScreenToWorldPoint (new Vector3 (pressPosList [pressPosList.Count - 1].x, pressPosList [pressPosList.Count - 1].y, 10)) + startVector;
+					Vector3 startVector = startPoint - Camera.main.ScreenToWorldPoint (new Vector3 (pressPosList [0].x, pressPosList [0].y, 10));
+					ballPoints [0] = Camera.main.ScreenToWorldPoint (new Vector3 (pressPosList [0].x, pressPosList [0].y, 10)) + startVector;
+					ballPoints [1] = Camera.main.ScreenToWorldPoint (new Vector3 (pressPosList [(int)(pressPosList.Count / 4f)].x, pressPosList [(int)(pressPosList.Count / 4f)].y, 10)) + startVector;
+					ballPoints [2] = Camera.main.ScreenToWorldPoint (new Vector3 (pressPosList [(int)(pressPosList.Count / 2f)].x, pressPosList [(int)(pressPosList.Count / 2f)].y, 10)) + startVector;
+					ballPoints [3] = Camera.main.ScreenToWorldPoint (new Vector3 (pressPosList [(int)(pressPosList.Count / 4f * 3)].x, pressPosList [(int)(pressPosList.Count / 4f * 3)].y, 10)) + startVector;
+					ballPoints [4] = Camera.main.ScreenToWorldPoint (new Vector3 (pressPosList [pressPosList.Count - 1].x, pressPosList [pressPosList.Count - 1].y, 10)) + startVector;
 					for(int i=0;i<5;i++){
 						RaycastHit hit;
 						if (Physics.Raycast (Camera.main.transform.position, ballPoints[i]- Camera.main.transform.position, out hit, 100.0f)) {
