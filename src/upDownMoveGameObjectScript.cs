@@ -4,7 +4,7 @@ public class upDownMoveGameObjectScript : MonoBehaviour {
 
 	public GameObject go; //the game object this script is attached to.
 	
-	private Vector3 basePos; //the initial position of the objecct.
+	private Vector3 basePos; //the initial position of the object.
 	private Vector3 currentPos;
 	private Vector3 upPos;
 	private Vector3 downPos;
@@ -28,7 +28,7 @@ public class upDownMoveGameObjectScript : MonoBehaviour {
 			basePos=go.transform.position;
 			currentPos=basePos;
 			upPos = new Vector3(basePos.x, basePos.y+0.3f+Random.Range(-0.1f,0.1f), basePos.z);
-			downPos = new Vector3(basePos.x, basePos.y, basePos.z);
+			downPos = basePos;
 		
 			up=true;
 			counter = 0;
@@ -40,14 +40,14 @@ public class upDownMoveGameObjectScript : MonoBehaviour {
 			if(currentPos.y>=upPos.y){
 				up=false;
 				down=true;
-				currentPos = new Vector3(upPos.x, upPos.y, upPos.z);
+				currentPos = upPos;
 			}
 		}
 		else if(down==true){
 			currentPos=currentPos-moveVector;
 			if(currentPos.y<=downPos.y){
 				down=false;
-				currentPos = new Vector3(downPos.x, downPos.y, downPos.z);
+				currentPos = downPos;
 			}
 		}
 		else{
