@@ -16,10 +16,10 @@ public class cameraKickScript : MonoBehaviour {
 	private int counter;
 	bool s1 = false;
 	bool s2 = false;
-	public static cameraKickScript gateS;
+	public static cameraKickScript cameraKickS;
 	// Use this for initialization
 	void Start () {
-		gateS = this;
+		cameraKickS = this;
 		go = this.gameObject;
 		moveVector = new Vector3(0, 0.02f + Random.Range(-0.01f,0.01f), 0);
 		move = false;

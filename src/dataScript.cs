@@ -79,7 +79,7 @@ public class dataScript : MonoBehaviour {
 	public static void gameCenterReportScore(int score) {
 	}
 	
-	public static void sendDataToGameCenter(bool bestscoreshanged) {
+	public static void sendDataToGameCenter(bool bestScoreChanged) {
 	}
 
 	/// <summary>

@@ -11,7 +11,7 @@ public class faderScript : MonoBehaviour {
 	private const int max = 50;
 	
 	public Image faderImg;
-	Color r = new Color(0.4f, 0.4f, 0.5f);
+	Color fadeColor = new Color(0.4f, 0.4f, 0.5f);
 	static List<GameObject>  toFalse;
 	static List<GameObject>  toTrue;
 	
@@ -53,9 +53,9 @@ public class faderScript : MonoBehaviour {
 			// With max at 50, counter 10 gives alpha 0.4 while rising, and counter 40 gives 0.4
 			// while falling.
 			if (counter < max/2) {
-				faderImg.color = new Color(r.r, r.g, r.b, counter*1f/(max/2));
+				faderImg.color = new Color(fadeColor.r, fadeColor.g, fadeColor.b, counter*1f/(max/2));
 			}else {
-				faderImg.color = new Color(r.r, r.g, r.b, ((max)-counter)*1f/(max/2));
+				faderImg.color = new Color(fadeColor.r, fadeColor.g, fadeColor.b, ((max)-counter)*1f/(max/2));
 			}
 			if (counter == (max) / 2) {
 				foreach(GameObject g in toFalse) {

@@ -6,7 +6,7 @@ using System.Globalization;
 
 public class gameScript : MonoBehaviour {
 
-	private int nextRandomForNoiseCointer = 400;
+	private int nextRandomForNoiseCounter = 400;
 	public static bool[] boughtSoccerJersey;
 	private int randomNoiseCounter;
 
@@ -47,7 +47,7 @@ public class gameScript : MonoBehaviour {
 	public Text countdownText;
 	public Image countdownImage;
 	private int goals;
-	private int cNum=20;
+	private int characterNum=20;
 	private Vector3 startPoint;
 	private bool ballAnimNow;
 	private int seenTeam;
@@ -86,7 +86,7 @@ public class gameScript : MonoBehaviour {
 	}
 	public void seenCharacterChange(int prevNext){
 
-		seenTeam =(seenTeam+prevNext+cNum)%cNum;
+		seenTeam =(seenTeam+prevNext+characterNum)%characterNum;
 
 		refreshSelectedCharacterGUI (seenTeam);
 		soundScript.playSound (soundScript.soundTypes.click);
