@@ -173,9 +173,9 @@ public class gameScript : MonoBehaviour {
 	#endregion
 
 	private void setEnemyRandomSoccerJersey(){
-		int rndInt = UnityEngine.Random.Range (0, 20);
+		int rndInt = UnityEngine.Random.Range (0, characterNum);
 		while (rndInt == selectedSoccerJersey) {
-			rndInt = UnityEngine.Random.Range (0, 20);
+			rndInt = UnityEngine.Random.Range (0, characterNum);
 		}
 		setSelectedSoccerJersey (rndInt,false);
 	}
@@ -201,9 +201,9 @@ public class gameScript : MonoBehaviour {
 	void Start () {
 		showTutorial = true;
 		Application.targetFrameRate = 60;
-		boughtSoccerJersey = new bool[20];
+		boughtSoccerJersey = new bool[characterNum];
 		PlayerPrefs.SetInt ("character0", 1);//first is always bought
-		for (int i = 0; i < 20; i++) {
+		for (int i = 0; i < characterNum; i++) {
 			boughtSoccerJersey [i] = (PlayerPrefs.GetInt ("character"+i, 0)==1)? true:false;
 			GameObject selectButtonObj = Instantiate (selectorButtonPrefab,Vector3.zero,Quaternion.identity)as GameObject;
 			selectButtonObj.transform.SetParent (selectorButtonsParent.transform);
@@ -273,7 +273,7 @@ public class gameScript : MonoBehaviour {
 			} else if (numofbonus == 4 || numofbonus == 5) {
 				int randInt = UnityEngine.Random.Range (1, boughtSoccerJersey.Length);
 				int count = 0;
-				while (boughtSoccerJersey [randInt] && count < 20) {
+				while (boughtSoccerJersey [randInt] && count < characterNum) {
 					randInt = (randInt + 1) % boughtSoccerJersey.Length;
 					count++;
 				}
@@ -528,7 +528,7 @@ public class gameScript : MonoBehaviour {
 							isGood = true;
 							enemyGOArr [i].transform.position = enemyBasePosGO.transform.position + new Vector3 (UnityEngine.Random.Range (-5f, 3.5f), 0f, UnityEngine.Random.Range (-5f, 5f));
 							float angleforenemy = Mathf.Atan2( enemyGOArr [i].transform.position.x-playerGO.transform.position.x,enemyGOArr [i].transform.position.z-playerGO.transform.position.z );
-							enemyGOArr [i].transform.rotation = Quaternion.Euler (new Vector3 (0, 180f + 57.29578f * angleforenemy, 0));
+							enemyGOArr [i].transform.rotation = Quaternion.Euler (new Vector3 (0, 180f + Mathf.Rad2Deg * angleforenemy, 0));
 							counter++;
 							for(int c = 0;isGood&&c<moveEnemyGOArr.Length;c++){
 								isGood =  (moveEnemyGOArr[c].transform.position.x - enemyGOArr[i].transform.position.x)>1.0f;

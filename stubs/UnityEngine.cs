@@ -386,6 +386,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Rad2Deg = 57.29578f;
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float InverseLerp(float a, float b, float value) { return a == b ? 0f : Math.Clamp((value - a) / (b - a), 0f, 1f); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
