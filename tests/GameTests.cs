@@ -1,5 +1,5 @@
 /*
- * One test a job of shared/SCOPE.md (J1 to J21), then the rules they rest on; each on a fresh scene
+ * One test a job, then the rules they rest on; each on a fresh scene
  * built as the example builds it, driven by the example's commands where a player would act.
  */
 using System;
@@ -79,7 +79,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J1_StartLoadsSavedStateAndOpensMainMenuWithBonus()
+	public void StartLoadsSavedStateAndOpensMainMenuWithBonus()
 	{
 		PlayerPrefs.SetInt("coins", 40);
 		PlayerPrefs.SetInt("character2", 1);
@@ -99,7 +99,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J2_DailyBonusGivesFirstDaysCoinsAndCloses()
+	public void DailyBonusGivesFirstDaysCoinsAndCloses()
 	{
 		Engine.Step();
 		Assert.Contains("pickprize sound", Heard());
@@ -139,7 +139,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J3_MenusShowStatsSelectorAndMain()
+	public void MenusShowStatsSelectorAndMain()
 	{
 		PlayerPrefs.SetInt("kick", 3);
 		PlayerPrefs.SetInt("bronze", 2);
@@ -157,7 +157,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J4_SelectingAnOwnedTeamDressesThePlayer()
+	public void SelectingAnOwnedTeamDressesThePlayer()
 	{
 		PlayerPrefs.SetInt("character3", 1);
 		PlayerPrefs.Save();
@@ -194,7 +194,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J5_CompletedPurchaseUnlocksAllTeamsAndHidesBanner()
+	public void CompletedPurchaseUnlocksAllTeamsAndHidesBanner()
 	{
 		Play();
 		Heard();
@@ -206,7 +206,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J6_NewGameStartsTheTutorialKick()
+	public void NewGameStartsTheTutorialKick()
 	{
 		Play();
 		Heard();
@@ -251,7 +251,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J7_SwipeKicksTheBallAlongTheCurve()
+	public void SwipeKicksTheBallAlongTheCurve()
 	{
 		Play();
 		Program.Run("click gameScript.newGame");
@@ -268,7 +268,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J8_BallCollisionsWithEnemiesGateAndWall()
+	public void BallCollisionsWithEnemiesGateAndWall()
 	{
 		Play();
 		Program.Run("click gameScript.newGame");
@@ -293,7 +293,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J8_BallTriggersCoinAndGoal()
+	public void BallTriggersCoinAndGoal()
 	{
 		Play();
 		Program.Run("click gameScript.newGame");
@@ -318,7 +318,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J9_MovingEnemyWalksToAndFroAndStops()
+	public void MovingEnemyWalksToAndFroAndStops()
 	{
 		moveEnemyGOScript enemy = gs.moveEnemyGOArr[0].GetComponent<moveEnemyGOScript>();
 		enemy.setMove(new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, -4f));
@@ -335,7 +335,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J10_CountdownEndsTheRunWithANewBest()
+	public void CountdownEndsTheRunWithANewBest()
 	{
 		Play();
 		Program.Run("click gameScript.newGame");
@@ -382,7 +382,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J11_EndPanelContinuesTheRunAfterAVideo()
+	public void EndPanelContinuesTheRunAfterAVideo()
 	{
 		PlayToEnd();
 		Program.Run("click gameScript.endGamePlayButton");
@@ -410,7 +410,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J12_WatchingAnAdGivesCoins()
+	public void WatchingAnAdGivesCoins()
 	{
 		Play();
 		Assert.Equal("Watch Ad for 75 coins", Text("watchAdText"));
@@ -442,7 +442,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J13_BannerShownUnlessNoAds()
+	public void BannerShownUnlessNoAds()
 	{
 		Assert.Contains("banner shown", Heard());
 		PlayerPrefs.SetInt("noAds", 1);
@@ -454,7 +454,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J14_SoundButtonTogglesSoundAndMusic()
+	public void SoundButtonTogglesSoundAndMusic()
 	{
 		Play();
 		AudioSource menu = GameObject.Find("menu music").GetComponent<AudioSource>();
@@ -480,7 +480,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J15_DataButtonsOpenPagesAndPanels()
+	public void DataButtonsOpenPagesAndPanels()
 	{
 		Play();
 		Heard();
@@ -499,7 +499,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J16_EveryplayRecordsAndShares()
+	public void EveryplayRecordsAndShares()
 	{
 		EveryPlayHelperScript helper = Find<EveryPlayHelperScript>();
 		helper.everyplayStart();
@@ -514,7 +514,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J17_FaderSwitchesAtFullCoverAndAppendsWithPlus()
+	public void FaderSwitchesAtFullCoverAndAppendsWithPlus()
 	{
 		Image overlay = Find<faderScript>().faderImg;
 		GameObject a = new GameObject("a"), b = new GameObject("b"), c = new GameObject("c");
@@ -536,7 +536,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J18_CameraShakesOnKickAndReturns()
+	public void CameraShakesOnKickAndReturns()
 	{
 		Transform cam = Camera.main.transform;
 		Vector3 start = cam.position;
@@ -549,7 +549,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J19_DecorationBobsUpAndDown()
+	public void DecorationBobsUpAndDown()
 	{
 		Transform arrow = Find<upDownMoveGameObjectScript>().transform;
 		float baseY = arrow.position.y;
@@ -567,7 +567,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J20_ShadowStaysAboveTheBall()
+	public void ShadowStaysAboveTheBall()
 	{
 		Play();
 		Program.Run("click gameScript.newGame");
@@ -579,7 +579,7 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void J21_DataCallsSaveCoinsTimesAndSound()
+	public void DataCallsSaveCoinsTimesAndSound()
 	{
 		dataScript.addCoins(10);
 		Assert.Equal("10", Text("coinText"));
